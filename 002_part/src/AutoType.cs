@@ -132,7 +132,7 @@ public class AutoType : MonoBehaviour
              if(obj2 != null)
              {
                  obj2.GetComponent<Image>().color = new Color(1, 1, 1, obj2.GetComponent<Image>().color.a + 0.032f);
-                 if(obj2.GetComponent<Image>().color.a <= 0)
+                 if(obj2.GetComponent<Image>().color.a >= 1)
                  {
                      fadeStart = false;
                  }

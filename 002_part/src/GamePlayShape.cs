@@ -149,12 +149,8 @@ public class GamePlayShape : MonoBehaviour {
 		{
 			shape[count].GetComponent<tk2dButton>().enabled=true;	
 		}
-		if(count!=0)
-		{
-			// name[count-1] is moved to the centre here while ShowName animates name[count]; the
-			// two indices differ by one.
-			name[count-1].transform.localPosition=new Vector2(0f,0f);
-		}
+		// The name of the shape on screen is centred.
+		name[count].transform.localPosition=new Vector2(0f,0f);
 		StartCoroutine(wait());
 		if(count==0)
 		{

@@ -110,8 +110,8 @@ public class GamePlay_Set_Ribbon_Present_Background : MonoBehaviour
         // Sorting order 10 draws presents above the backdrop and ribbon.
         clon.GetComponent<Renderer>().sortingOrder = 10;
         clon.transform.SetParent(GameObject.Find("Clown_Obj").transform);
-        // The clone starts at (10,10) in world units.
-        clon.transform.position = new Vector2(10, 10);
+        // The clone starts at the centre of the view.
+        clon.transform.position = new Vector2(0, 0);
         yield return new WaitForSeconds(0.1f);
         Dialog_Off();
     }

@@ -77,6 +77,8 @@ public class Jug_Drag : MonoBehaviour
     {
         gameObject.transform.position = setPosOnUP;    
         Cursor.visible = true;
+        GameManager.Instance.touchDown = false;
+        GameManager.Instance.istouchUp = true;
 
         if (ActionUpEvent != null)
         {

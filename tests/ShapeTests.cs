@@ -153,8 +153,10 @@ public class ShapeTests
 		Assert.Empty(Host.OpenedUrls);
 		g.PLock.SendMessage("Gate_Passed");
 		Assert.False(g.PLock.activeSelf);
-		Assert.Contains("kidsrhymes", Host.OpenedUrls[0]);
 		Assert.False(GameManager.Instance.ParentModeOn);
 		Assert.Equal("", GameManager.Instance.callBack);
+		GameManager.Instance.ParentModeOn = true;
+		g.SendMessage("callMoreFunkidsRhymes");
+		Assert.Equal(Host.OpenedUrls[1], Host.OpenedUrls[0]);
 	}
 }

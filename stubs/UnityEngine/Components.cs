@@ -13,25 +13,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject root in Host.roots.ToArray())
-				{
-					GameObject found = Tagged(root);
-					if (found != null) return found.GetComponent<Camera>();
-				}
-				return null;
+				GameObject found = GameObject.Find(go => go.tag == "MainCamera" && go.GetComponent<Camera>() != null);
+				return found == null ? null : found.GetComponent<Camera>();
 			}
-		}
-
-		static GameObject Tagged(GameObject go)
-		{
-			if (!go.activeSelf) return null;
-			if (go.tag == "MainCamera" && go.GetComponent<Camera>() != null) return go;
-			foreach (Transform child in go.transform.children)
-			{
-				GameObject found = Tagged(child.gameObject);
-				if (found != null) return found;
-			}
-			return null;
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)

@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in roots.ToArray()) DestroyNow(go);
-			roots.Clear();
 			coroutines.Clear();
 			doomed.Clear();
 			frame = 0;

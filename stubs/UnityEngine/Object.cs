@@ -106,10 +106,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName)
-		{
-			if (!Send(methodName, null)) Debug.Log("SendMessage " + methodName + " has no receiver!");
-		}
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
 		public void SendMessage(string methodName, object value)
 		{
@@ -125,23 +122,26 @@ namespace UnityEngine
 			return received;
 		}
 
-		public static GameObject Find(string name)
+		public static GameObject Find(string name) { return Find(go => go.name == name); }
+
+		// The first active object of the scene, children included, that matches.
+		internal static GameObject Find(Predicate<GameObject> match)
 		{
 			foreach (GameObject root in Host.roots.ToArray())
 			{
-				GameObject found = Find(root, name);
+				GameObject found = Find(root, match);
 				if (found != null) return found;
 			}
 			return null;
 		}
 
-		static GameObject Find(GameObject go, string name)
+		static GameObject Find(GameObject go, Predicate<GameObject> match)
 		{
 			if (!go.activeSelf) return null;
-			if (go.name == name) return go;
+			if (match(go)) return go;
 			foreach (Transform child in go.transform.children)
 			{
-				GameObject found = Find(child.gameObject, name);
+				GameObject found = Find(child.gameObject, match);
 				if (found != null) return found;
 			}
 			return null;
@@ -153,7 +153,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 

@@ -111,9 +111,9 @@ namespace UnityEngine
 
 	public enum KeyCode { Space, Escape }
 
-	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
-	public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
+	public enum ScreenOrientation { Portrait, LandscapeLeft }
 }
 
 namespace UnityEngine.SceneManagement

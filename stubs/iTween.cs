@@ -53,8 +53,7 @@ public class iTween : MonoBehaviour
 			: args.Contains("speed") ? Vector3.Distance(tween.from, tween.to) / Convert.ToSingle(args["speed"]) : 1;
 		tween.loop = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
 		tween.start = Time.time;
-		if (kind == "shake") tween.from = now;
-		else Set(target.transform, kind, tween.from);
+		if (kind != "shake") Set(target.transform, kind, tween.from);
 		if (tween.time <= 0) tween.Update();
 	}
 

@@ -54,8 +54,9 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit)
 		{
 			hit = new RaycastHit { distance = float.MaxValue };
-			foreach (Collider c in Host.Colliders())
+			foreach (Collider c in Host.Components<Collider>(null, false))
 			{
+				if (!c.enabled) continue;
 				float near = 0, far = float.MaxValue;
 				Bounds b = c.bounds;
 				for (int i = 0; i < 3 && near <= far; i++)

@@ -79,7 +79,7 @@ namespace UnityEngine
 			time += deltaTime;
 			mouseDown = mouseButton && !mouseWasHeld;
 			mouseUp = !mouseButton && mouseWasHeld;
-			List<MonoBehaviour> behaviours = Behaviours(null, false);
+			List<MonoBehaviour> behaviours = Components<MonoBehaviour>(null, false);
 			foreach (MonoBehaviour b in behaviours)
 				if (!b.started && Live(b))
 				{
@@ -109,20 +109,29 @@ namespace UnityEngine
 			return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 		}
 
-		// The behaviours below go (the whole scene when null), active ones only unless all.
-		internal static List<MonoBehaviour> Behaviours(GameObject go, bool all)
+		// The objects from go down (the whole scene when null), depth first, active ones only
+		// unless all.
+		internal static List<GameObject> Objects(GameObject go, bool all)
 		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			if (go == null) foreach (GameObject root in roots.ToArray()) Collect(root, all, list);
+			List<GameObject> list = new List<GameObject>();
+			if (go == null) foreach (GameObject root in roots) Collect(root, all, list);
 			else Collect(go, all, list);
 			return list;
 		}
 
-		static void Collect(GameObject go, bool all, List<MonoBehaviour> list)
+		static void Collect(GameObject go, bool all, List<GameObject> list)
 		{
 			if (!all && !go.activeSelf) return;
-			foreach (Component c in go.components) if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
-			foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, all, list);
+			list.Add(go);
+			foreach (Transform child in go.transform.children) Collect(child.gameObject, all, list);
+		}
+
+		internal static List<T> Components<T>(GameObject go, bool all)
+		{
+			List<T> list = new List<T>();
+			foreach (GameObject o in Objects(go, all))
+				foreach (Component c in o.components) if (c is T) list.Add((T)(object)c);
+			return list;
 		}
 
 		internal static MethodInfo Method(Type type, string name)
@@ -255,20 +264,6 @@ namespace UnityEngine
 				GameObject target = mouseTarget;
 				if (mouseUp) mouseTarget = null;
 				target.Send(mouseUp ? "OnMouseUp" : "OnMouseDrag", null);
-			}
-		}
-
-		internal static IEnumerable<Collider> Colliders()
-		{
-			List<GameObject> stack = new List<GameObject>(roots);
-			while (stack.Count > 0)
-			{
-				GameObject go = stack[stack.Count - 1];
-				stack.RemoveAt(stack.Count - 1);
-				if (!go.activeSelf) continue;
-				foreach (Component c in go.components)
-					if (c is Collider && ((Collider)c).enabled) yield return (Collider)c;
-				foreach (Transform child in go.transform.children) stack.Add(child.gameObject);
 			}
 		}
 	}

@@ -76,7 +76,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			// Deactivating ends the coroutines of every behaviour below.
-			if (!value) foreach (MonoBehaviour b in Host.Behaviours(this, true)) b.StopAllCoroutines();
+			if (!value) foreach (MonoBehaviour b in Host.Components<MonoBehaviour>(this, true)) b.StopAllCoroutines();
 			activeSelf = value;
 		}
 
@@ -127,24 +127,7 @@ namespace UnityEngine
 		// The first active object of the scene, children included, that matches.
 		internal static GameObject Find(Predicate<GameObject> match)
 		{
-			foreach (GameObject root in Host.roots.ToArray())
-			{
-				GameObject found = Find(root, match);
-				if (found != null) return found;
-			}
-			return null;
-		}
-
-		static GameObject Find(GameObject go, Predicate<GameObject> match)
-		{
-			if (!go.activeSelf) return null;
-			if (match(go)) return go;
-			foreach (Transform child in go.transform.children)
-			{
-				GameObject found = Find(child.gameObject, match);
-				if (found != null) return found;
-			}
-			return null;
+			return Host.Objects(null, false).Find(match);
 		}
 	}
 

@@ -4,13 +4,13 @@ using Xunit;
 
 public class ActivityTests
 {
-	static AutoType Story()
+	static AutoType Story(float letterPause = 0.05f)
 	{
 		H.Scene(1);
 		H.Make(typeof(AudioSource), "storyBg", "sb1", "sb2", "sb3", "sb4", "sb5");
 		for (int i = 1; i <= 6; i++) H.Obj("Image" + i, typeof(Image)).GetComponent<Image>().color = new Color(1, 1, 1, i == 1 ? 1 : 0);
 		AutoType story = H.Obj("Story", typeof(Text)).AddComponent<AutoType>();
-		story.letterPause = 0.05f;
+		story.letterPause = letterPause;
 		story.message = "ab";
 		story.message2 = story.message3 = story.message4 = story.message5 = "cd";
 		story.skip = H.Obj("skip");
@@ -46,13 +46,17 @@ public class ActivityTests
 	[Fact]
 	public void Skip_stops_the_narration_and_moves_on_a_page_showing_skip_again_but_on_the_last()
 	{
-		AutoType story = Story();
+		AutoType story = Story(0.2f);
+		story.message2 = "cdef";
 		story.onSkip();
 		Assert.False(H.Sounding("sb1"));
 		Assert.False(story.skip.activeSelf);
-		Host.Run(2.66f);
+		Host.Run(2.85f);
 		Assert.True(story.skip.activeSelf);
 		Assert.True(H.Sounding("sb2"));
+		Assert.False(H.Sounding("sb3"));
+		Assert.Equal("cd", story.GetComponent<Text>().text);
+		story.letterPause = 0.05f;
 		for (int page = 2; page < 5; page++)
 		{
 			story.onSkip();

@@ -64,6 +64,11 @@ public class ActivityTests
 		}
 		Assert.True(H.Sounding("sb5"));
 		Assert.False(story.skip.activeSelf);
+		story = Story(0.2f);
+		Host.Run(0.21f);
+		story.onSkip();
+		Host.Run(2.85f);
+		Assert.False(H.Sounding("sb3"));
 	}
 
 	[Fact]
@@ -222,7 +227,10 @@ public class ActivityTests
 		tilt.isVertical = true;
 		tilt.maxY = 5;
 		Host.Step();
-		H.Near(new Vector3(-2.99f, 6.1f, -0.2f), tilt.transform.position);
+		H.Near(new Vector3(-2.99f, 6, 0), tilt.transform.position);
+		tilt.gameObject.At(0, 4);
+		Host.Step();
+		H.Near(new Vector3(0, 4.1f, -0.2f), tilt.transform.position);
 	}
 
 	[Fact]

@@ -124,6 +124,9 @@ public class EggTests
 		Assert.Equal("Mask(Clone)", stroke.name);
 		Assert.False(stroke.GetComponent<Collider2D>().enabled);
 		H.Near(new Vector3(0.5f, 0.5f, 0), stroke.position);
+		H.Release();
+		Host.Step();
+		Assert.Equal(2, painting.Clown_Obj.transform.childCount);
 	}
 
 	[Fact]

@@ -9,6 +9,7 @@ public class MenuTests
 		H.Scene(1);
 		PlayerPrefs.SetInt("rating_dialog", launch - 1);
 		Program.Build(1);
+		GameObject.Find("Buttons").At(0, -1);
 		Host.Step();
 		return GameObject.Find("MainMenu");
 	}
@@ -53,7 +54,7 @@ public class MenuTests
 		Menu(4);
 		Host.Run(5);
 		Assert.Equal(20, H.Position("RatingDialog").x);
-		H.Near(Vector3.zero, H.Position("Buttons"));
+		H.Near(new Vector3(0, -1, 0), H.Position("Buttons"));
 		Assert.False(GameManager.Instance.rateUsAppear);
 	}
 
@@ -97,7 +98,7 @@ public class MenuTests
 		Host.Run(1);
 		Assert.Equal(20, H.Position("exitDialog").x, 2);
 		Host.Run(0.2f);
-		H.Near(Vector3.zero, H.Position("Buttons"));
+		H.Near(new Vector3(0, -1, 0), H.Position("Buttons"));
 		Assert.False(Host.QuitCalled);
 		menu.SendMessage("exitButtons", H.Obj("yes"));
 		Assert.True(Host.QuitCalled);
@@ -108,7 +109,7 @@ public class MenuTests
 		Assert.Equal(ConsoliAds.Instance.rateUsUrl, Host.OpenedUrls[0]);
 		Host.Run(1.1f);
 		Assert.Equal(20, H.Position("RatingDialog").x, 2);
-		H.Near(Vector3.zero, H.Position("Buttons"));
+		H.Near(new Vector3(0, -1, 0), H.Position("Buttons"));
 		Assert.False(GameObject.Find("bgg").GetComponent<Renderer>().enabled);
 	}
 

@@ -38,14 +38,14 @@ public class AccelerometerInput : MonoBehaviour
 		}
 		if (isVertical) 
 		{
-			if(gameObject.transform.position.y>minY)
+			if(gameObject.transform.position.y>minY && Input.acceleration.y<0)
 			{
 				// This vertical move is not scaled by deltaTime, so its speed depends on the frame
 				// rate.
 				transform.Translate(0, Input.acceleration.y , -Input.acceleration.z);
 
 			}
-			if(gameObject.transform.position.y <maxY)
+			if(gameObject.transform.position.y <maxY && Input.acceleration.y>0)
 			{
 				transform.Translate(0, Input.acceleration.y, -Input.acceleration.z);
 			}

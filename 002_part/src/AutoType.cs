@@ -88,6 +88,7 @@ public class AutoType : MonoBehaviour
 
      public void onSkip()
      {
+         StopAllCoroutines();
 
 		 GameObject.Find("storyBg").GetComponent<AudioSource>().volume = 1f;
 		// If this page's clip has stopped, the previous one is stopped instead, since i may

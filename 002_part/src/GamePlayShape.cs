@@ -388,9 +388,9 @@ public class GamePlayShape : MonoBehaviour {
 		{
 			p[i].SetActive(true);
 			yield return new WaitForSeconds(0.3f);
-			// Starts a new Scene2Effect loop for every entry of p, so that many animation loops
-			// end up running together.
-			StartCoroutine(Scene2Effect());
+			// Scene2Effect loops by itself, so it is started once, with the first entry.
+			if(i==0)
+				StartCoroutine(Scene2Effect());
 		}
 		yield break;
 	}
@@ -413,7 +413,8 @@ public class GamePlayShape : MonoBehaviour {
 		{
 			S[i].SetActive(true);
 			yield return new WaitForSeconds(0.3f);
-			StartCoroutine(Scene1EffectPart2());
+			if(i==0)
+				StartCoroutine(Scene1EffectPart2());
 			i++;
 		}
 		yield break;

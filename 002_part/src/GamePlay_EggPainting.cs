@@ -83,9 +83,9 @@ public class GamePlay_EggPainting : MonoBehaviour
             GameObject.Find("Mask").transform.position = new Vector2(100, 100);
         }
 
-        // Each frame the brush overlaps the egg, one clone is stamped, so holding the button
-        // paints a continuous trail.
-        if (GameObject.Find("Mask").GetComponent<Collider2D>().bounds.Intersects(GameObject.Find("White_Egg").GetComponent<Collider2D>().bounds) && !Input.GetMouseButtonUp(0))
+        // Each frame the button is held and the brush overlaps the egg, one clone is stamped, so
+        // holding the button paints a continuous trail.
+        if (GameObject.Find("Mask").GetComponent<Collider2D>().bounds.Intersects(GameObject.Find("White_Egg").GetComponent<Collider2D>().bounds) && Input.GetMouseButton(0))
         {
             // Clones are named "Mask(Clone)", so later Find("Mask") calls still return the
             // original brush.
@@ -115,6 +115,7 @@ public class GamePlay_EggPainting : MonoBehaviour
             // The current scene index is stored so the store can return here.
             GameManager.Instance.sceneNo = Application.loadedLevel;
             Application.LoadLevel("Store_Scene");
+            yield break;
         }
         int number = int.Parse(gm.tag);
         // The sprite is loaded from Resources/glitter/g<tag>, for example tag "3" gives
@@ -130,6 +131,7 @@ public class GamePlay_EggPainting : MonoBehaviour
         {
             GameManager.Instance.sceneNo = Application.loadedLevel;
             Application.LoadLevel("Store_Scene");
+            yield break;
         }
         int number = int.Parse(gm.tag);
         Color_Egg.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("pattern/p" + number);

@@ -81,6 +81,7 @@ public class GamePlay_Set_Ribbon_Present_Background : MonoBehaviour
         {
             GameManager.Instance.sceneNo = Application.loadedLevel;
             Application.LoadLevel("Store_Scene");
+            yield break;
         }
         // Integer Random.Range excludes its upper bound, so this plays one of P1 to P4, and all
         // four must exist.
@@ -97,6 +98,7 @@ public class GamePlay_Set_Ribbon_Present_Background : MonoBehaviour
         {
                 GameManager.Instance.sceneNo = Application.loadedLevel; 
             Application.LoadLevel("Store_Scene");
+            yield break;
             }
         GameObject.Find("P" + UnityEngine.Random.Range(1,5)).GetComponent<ParticleSystem>().Play();
         // The clone copies the tapped menu button, so its tag and components carry over.
@@ -123,6 +125,7 @@ public class GamePlay_Set_Ribbon_Present_Background : MonoBehaviour
         {
             GameManager.Instance.sceneNo = Application.loadedLevel;
             Application.LoadLevel("Store_Scene");
+            yield break;
         }
         GameObject.Find("P" + UnityEngine.Random.Range(1, 5)).GetComponent<ParticleSystem>().Play();
         int number = int.Parse(gm.tag);

@@ -63,6 +63,7 @@ public class GamePlay_StickerAndExpressions : MonoBehaviour
         {
             GameManager.Instance.sceneNo = Application.loadedLevel; 
             Application.LoadLevel("Store_Scene");
+            yield break;
         }
         // Plays one of P1 to P4, since the upper bound is excluded.
         GameObject.Find("P" + UnityEngine.Random.Range(1, 5)).GetComponent<ParticleSystem>().Play();
@@ -79,6 +80,7 @@ public class GamePlay_StickerAndExpressions : MonoBehaviour
         {
             GameManager.Instance.sceneNo = Application.loadedLevel; 
             Application.LoadLevel("Store_Scene");
+            yield break;
         }
         GameObject.Find("P" + UnityEngine.Random.Range(1, 5)).GetComponent<ParticleSystem>().Play();
 		// The clone of the tapped button keeps its tag; its button is disabled and Drag is added

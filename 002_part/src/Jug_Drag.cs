@@ -60,8 +60,9 @@ public class Jug_Drag : MonoBehaviour
         if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(GameObject.Find("Feader").GetComponent<BoxCollider>().bounds)
             && gameObject.tag.Equals("feader_Cap"))
         {
-            // The cap's collider stays enabled, so each drag frame that overlaps restarts this
-            // coroutine.
+            // As for the jug, disabling the collider stops further drag callbacks, so this
+            // coroutine starts only once.
+            gameObject.GetComponent<BoxCollider>().enabled = false;
             StartCoroutine(Set_FeaderCap());
         }
         transform.position = curPosition;

@@ -19,6 +19,7 @@ public class MainMenu : MonoBehaviour
 	void Start () 
 	{
 		GameObject.Find ("Btn_restore").SetActive (false);
+		BtnPos = buttons.transform.position;
 		Rabbit= GameObject.Find ("Rabbit");
 
 		StartCoroutine (Rabbit_Move ());
@@ -41,8 +42,8 @@ public class MainMenu : MonoBehaviour
 	void Update ()
 	{
 		// On Android the back key reads as Escape. While the rating dialog is flagged
-		// (rateUsAppear), the back key is ignored.
-		if(Application.platform==RuntimePlatform.Android && Input.GetKey(KeyCode.Escape) && !GameManager.Instance.rateUsAppear)
+		// (rateUsAppear) or the exit dialog is up (dialogAppear), the back key is ignored.
+		if(Application.platform==RuntimePlatform.Android && Input.GetKey(KeyCode.Escape) && !GameManager.Instance.rateUsAppear && !dialogAppear)
 		{
 			dialogAppear=true;
 			StartCoroutine(showExitDialog());
@@ -141,6 +142,7 @@ public class MainMenu : MonoBehaviour
 	IEnumerator OnBggClick()
 	{
 		GameManager.Instance.rateUsAppear=false;
+		dialogAppear = false;
 		iTween.MoveTo(ExitDialog,iTween.Hash("x",20f,"time",1f,"easeType",iTween.EaseType.linear));
 		iTween.MoveTo(RattingDialog,iTween.Hash("x",20f,"time",1f,"easeType",iTween.EaseType.linear));
 		yield return new WaitForSeconds(1);

@@ -19,13 +19,13 @@ public class Splash : MonoBehaviour {
     /// </summary>
     IEnumerator SetScene()
     {
-        iTween.MoveTo(Lolipop1,iTween.Hash("y",2,"time",1,"eaeType",iTween.EaseType.easeInOutElastic));
+        iTween.MoveTo(Lolipop1,iTween.Hash("y",2,"time",1,"easeType",iTween.EaseType.easeInOutElastic));
         yield return new WaitForSeconds(0.2f);
-        iTween.MoveTo(Lolipop2,iTween.Hash("y",1,"time",1,"eaeType",iTween.EaseType.easeInOutElastic));
+        iTween.MoveTo(Lolipop2,iTween.Hash("y",1,"time",1,"easeType",iTween.EaseType.easeInOutElastic));
         yield return new WaitForSeconds(0.2f);
-        iTween.MoveTo(Lolipop3,iTween.Hash("y",2.5,"time",1,"eaeType",iTween.EaseType.easeInOutElastic));
+        iTween.MoveTo(Lolipop3,iTween.Hash("y",2.5,"time",1,"easeType",iTween.EaseType.easeInOutElastic));
         yield return new WaitForSeconds(0.2f);
-        iTween.MoveTo(Lolipop4,iTween.Hash("y",2,"time",1,"eaeType",iTween.EaseType.easeInOutElastic));
+        iTween.MoveTo(Lolipop4,iTween.Hash("y",2,"time",1,"easeType",iTween.EaseType.easeInOutElastic));
         yield return new WaitForSeconds(1);
         Application.LoadLevel("MainMenu");
     }

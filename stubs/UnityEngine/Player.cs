@@ -48,6 +48,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return Host.mousePosition; } }
 		public static Vector3 acceleration { get { return Host.acceleration; } }
 
+		public static bool GetMouseButton(int button) { return button == 0 && Host.mouseButton; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Host.mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && Host.mouseUp; }
 		public static bool GetKey(KeyCode key) { return Host.keys.Contains(key); }

@@ -41,7 +41,7 @@ public class AutoType : MonoBehaviour
          // For example, 40 characters at 0.2 s each take 8 s to type.
          foreach (char letter in message.ToCharArray())
          {
-             if (skipPressed)  yield break;
+             if (skipPressed)  break;
              GetComponent<Text>().text += letter;
 		   	yield return new WaitForSeconds(letterPause);
          }

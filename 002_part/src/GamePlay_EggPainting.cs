@@ -89,7 +89,7 @@ public class GamePlay_EggPainting : MonoBehaviour
         {
             // Clones are named "Mask(Clone)", so later Find("Mask") calls still return the
             // original brush.
-            GameObject clon = Instantiate(GameObject.Find("Mask")) as GameObject;
+            GameObject clon = Instantiate(GameObject.Find("Mask"));
             clon.transform.position = getPostion();
             // The clone's collider is disabled so it takes no part in collisions.
             clon.GetComponent<Collider2D>().enabled = false;

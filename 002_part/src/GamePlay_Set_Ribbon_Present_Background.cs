@@ -102,7 +102,7 @@ public class GamePlay_Set_Ribbon_Present_Background : MonoBehaviour
             }
         GameObject.Find("P" + UnityEngine.Random.Range(1,5)).GetComponent<ParticleSystem>().Play();
         // The clone copies the tapped menu button, so its tag and components carry over.
-        GameObject clon = Instantiate(gm) as GameObject;
+        GameObject clon = Instantiate(gm);
         int number = int.Parse(gm.tag);
         clon.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Presents/p" + number);
         // The clone's button is disabled and Drag is added, so tapping it moves it instead of

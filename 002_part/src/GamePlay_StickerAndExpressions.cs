@@ -85,7 +85,7 @@ public class GamePlay_StickerAndExpressions : MonoBehaviour
         GameObject.Find("P" + UnityEngine.Random.Range(1, 5)).GetComponent<ParticleSystem>().Play();
 		// The clone of the tapped button keeps its tag; its button is disabled and Drag is added
 		// so it can be moved.
-		GameObject clon = Instantiate(gm) as GameObject;
+		GameObject clon = Instantiate(gm);
         int number = int.Parse(gm.tag);
         clon.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Stickers/s" + number);
         clon.GetComponent<tk2dButton>().enabled = false;

@@ -45,7 +45,7 @@ public class Store_Scene : MonoBehaviour
       PlayPartical(gm);
 		// The tag is parsed as a decimal index into SoomlaTest.goods; a non-numeric tag makes
 		// int.Parse throw.
-		Soomla.Store.StoreInventory.BuyItem (((Soomla.Store.VirtualItem)Soomla.SoomlaTest.goods [int.Parse (gm.tag)]).ItemId);
+		Soomla.Store.StoreInventory.BuyItem (Soomla.SoomlaTest.goods [int.Parse (gm.tag)].ItemId);
     }
     void On_Btn_Next_Click()
     {

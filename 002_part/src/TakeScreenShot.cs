@@ -37,7 +37,7 @@ public class TakeScreenShot : MonoBehaviour {
 		Debug.Log(string.Format("Took screenshot to: {0}",filename));
         
 		// A (0, 0) pivot anchors at the bottom-left. Both sprites share the same texture.
-		Sprite tempSprite= (Sprite.Create(_screenShot , new Rect(0.0f,0.0f,Screen.width,Screen.height),new Vector2(0.0f,0.0f)));
+		Sprite tempSprite= Sprite.Create(_screenShot , new Rect(0.0f,0.0f,Screen.width,Screen.height),new Vector2(0.0f,0.0f));
 		GameManager.Instance.tempSprite=Sprite.Create(_screenShot , new Rect(0.0f,0.0f,Screen.width,Screen.height),new Vector2(0.0f,0.0f));
 		
 		GameObject.Find ("screenshot").GetComponent<SpriteRenderer> ().sprite = tempSprite;

@@ -33,8 +33,7 @@ public class AlphaDecNew : MonoBehaviour
 		// Update would then throw on that entry.
 		for(int i=1;i<=numberOfObjects;i++)
 			{
-			GameObject tempGM = GameObject.Find(ObjectsNameInitial+i);
-				objectsArray.Add(tempGM);	
+				objectsArray.Add(GameObject.Find(ObjectsNameInitial+i));	
 			}
 
 

@@ -212,7 +212,6 @@ public class GamePlay_Set_Ribbon_Present_Background : MonoBehaviour
 
         string filename = ScreenShotName(resWidth, resHeight);
         Debug.Log(string.Format("Took screenshot to: {0}", filename));
-        Sprite tempSprite = Sprite.Create(_screenShot, new Rect(0, 0, resWidth, resHeight), new Vector2(0, 0));
         GameManager.Instance.tempSprite = Sprite.Create(_screenShot, new Rect(0, 0, resWidth, resHeight), new Vector2(0, 0));
     }
 
